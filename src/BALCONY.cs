@@ -181,7 +181,7 @@ namespace SelbeRio
             : base(sc, name)
         {
             ClassName = "BALCONY";
-            settype(Object_Type.T_BALCONY);
+            settype(Object_Type.TYPE_BALCONY);
         }
 
         public override DrawObject clone()
@@ -238,6 +238,7 @@ namespace SelbeRio
                 // empty or unknown ID throws here.
                 long ID = long.Parse(m_wallid);
                 m_wall = (Wall)m_scene.GetObjectByID(ID);
+                m_wall.addBalcony(this);
                 PointH p1 = new PointH();
                 PointH p2 = new PointH();
                 if (m_wall.DWType == 1)
@@ -453,7 +454,7 @@ namespace SelbeRio
                 hitinfo.m_hitpoint = m_start;
                 // The scene keeps the last handle hit so a following drag knows which end is being
                 // edited.
-                m_scene.m_HItInfo_YYF = hitinfo;
+                m_scene.m_HItInfo_VALLELIA = hitinfo;
                 return hitinfo;
             }
             double L2 = CalTool.GetLineLength(p, m_end);
@@ -462,18 +463,17 @@ namespace SelbeRio
                 hitinfo.m_hitstate = HIT_STATE.HIT_EDIT_POINT;
                 hitinfo.m_hitobject = this;
                 hitinfo.m_hitpoint = m_end;
-                m_scene.m_HItInfo_YYF = hitinfo;
+                m_scene.m_HItInfo_VALLELIA = hitinfo;
                 return hitinfo;
             }
 
             GraphicsPath gp = new GraphicsPath();
             gp.AddLines(pts);
 
-            Region rg = new Region(gp);
-
-            if (rg.IsVisible(p))
+            // libgdiplus cannot turn a region this large into its bitmap, so the path is tested.
+            if (gp.IsVisible(p))
             {
-                hitinfo.m_hitstate = HIT_STATE.HIT_IN;
+                hitinfo.m_hitstate = HIT_STATE.HIT_INNERPOLY;
                 hitinfo.m_hitobject = this;
             }
             return hitinfo;
@@ -483,11 +483,10 @@ namespace SelbeRio
         {
             GraphicsPath gp = new GraphicsPath();
             gp.AddRectangle(selectrec);
-            Region region = new Region(gp);
             bool isselect = false;
 
             // Box selection needs only the centre inside the rectangle, not the whole outline.
-            if (region.IsVisible(m_center))
+            if (gp.IsVisible(m_center))
             {
                 isselect = true;
             }
@@ -1114,7 +1113,7 @@ namespace SelbeRio
                 HQwallcenter.Y + (middleR + wallwidth) * (float)Math.Sin(HQendangle2 * Math.PI / 180));
         }
 
-        public void YYF_Move(PointH newpt, PointH olept)
+        public void VALLELIA_Move(PointH newpt, PointH olept)
         {
             PointH tempvalue = m_balcony.YYF_Move(newpt, olept);
             m_center = new PointH(m_center.X + tempvalue.X, m_center.Y + tempvalue.Y);
@@ -1123,7 +1122,7 @@ namespace SelbeRio
         /// Width and thickness change but the outline is not rebuilt here; lineToBalcony has to run
         /// afterwards.
         /// </summary>
-        public void YYF_Setscale(float W, float H, PointH center)
+        public void VALLELIA_Setscale(float W, float H, PointH center)
         {
             PointH value = m_balcony.YYF_SetetBodyRect(W, H, center);
             Balconywidth = W;

@@ -619,7 +619,7 @@ namespace SelbeRio
                         return;
                     // Grabbing an end point resizes. Grabbing the body moves it and shows editable
                     // distance text.
-                    if (blninfo.m_hitstate == HIT_STATE.HIT_POINT)
+                    if (blninfo.m_hitstate == HIT_STATE.HIT_EDIT_POINT)
                     {
                         m_state = BALCONY_CREATE_STATE.BALCONY_CREATE_MOVE_Point;
                         VALLELIA_Cur_Point = blninfo.m_hitpoint;
@@ -934,7 +934,7 @@ namespace SelbeRio
                 return;
             }
 
-            if (m_cur != null && m_cur.ClassName == "balcony")
+            if (m_cur != null && m_cur.ClassName == "BALCONY")
             {
 
                 float pre_width = m_cur.Balconywidth;

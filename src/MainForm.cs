@@ -1,0 +1,60 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using ScenseBase;
+
+namespace SelbeRio
+{
+    //主窗口：平面视图和菜单
+    public class MainForm : Form
+    {
+        public Scene m_scene;
+
+        public MainForm(string planfile)
+        {
+            Text = "户型图";
+            ClientSize = new Size(1000, 720);
+            Panel panel = new Panel { Dock = DockStyle.Fill, BackColor = Color.White };
+            MenuStrip menu = new MenuStrip();
+            Controls.Add(panel);
+            Controls.Add(menu);
+            m_scene = new Scene(panel, AppDomain.CurrentDomain.BaseDirectory);
+            m_scene.RegisterOperate(new Operator());
+            m_scene.RegisterOperate(new BalconyOpreate(), "BALCONY");
+            m_scene.setcuroperate("Operator");
+
+            ToolStripMenuItem file = new ToolStripMenuItem("文件");
+            file.DropDownItems.Add("打开", null, (s, e) => FileDialog(new OpenFileDialog(), m_scene.Open));
+            file.DropDownItems.Add("保存", null, (s, e) => FileDialog(new SaveFileDialog(), m_scene.Save));
+            ToolStripMenuItem balcony = new ToolStripMenuItem("阳台");
+            foreach (string kind in new[] { "阳台", "弧形带窗阳台", "弧形无窗阳台" })
+            {
+                balcony.DropDownItems.Add(kind, null, (s, e) => StartBalcony(kind));
+            }
+            menu.Items.AddRange(new ToolStripItem[] { file, balcony });
+            if (planfile != null) m_scene.Open(planfile);
+        }
+
+        void FileDialog(FileDialog dlg, Action<string> act)
+        {
+            dlg.Filter = "平面图 (*.xml)|*.xml";
+            if (dlg.ShowDialog(this) == DialogResult.OK) act(dlg.FileName);
+        }
+
+        //放置阳台：交给BalconyOpreate，以阳台种类名作为sender
+        public void StartBalcony(string kind)
+        {
+            m_scene.setcuroperate("BalconyOpreate");
+            m_scene.getcuroperate().mousemove(kind, Point.Empty, MOUSE_TYPE.MOUSE_MOVE);
+        }
+    }
+
+    static class Program
+    {
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Application.Run(new MainForm(args.Length > 0 ? args[0] : null));
+        }
+    }
+}
