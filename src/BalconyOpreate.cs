@@ -30,6 +30,16 @@ namespace SelbeRio
         public PointH VALLELIA_Cur_Point = new PointH();
         public override void InitUI()
         {
+            m_CtrDelBalcony = new ToolStripMenuItem("删除", null, DelBalcony_Click);
+            m_CtrProperty = new ToolStripMenuItem("属性", null, Property_Click);
+            m_CtrcontextMenuwall = new ContextMenuStrip();
+            m_CtrcontextMenuwall.Items.AddRange(new ToolStripItem[] { m_CtrDelBalcony, m_CtrProperty });
+            // A right click handed over by the Operator ends with this operation current.
+            m_scene.m_drawpanel.MouseUp += (sender, e) =>
+            {
+                if (e.Button == MouseButtons.Right && m_scene.getcuroperate() == this)
+                    m_CtrcontextMenuwall.Show(m_scene.m_drawpanel, e.Location);
+            };
         }
 
         private void DelBalcony_Click(object sender, EventArgs e)

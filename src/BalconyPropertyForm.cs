@@ -127,18 +127,6 @@ namespace SelbeRio
             // Only the end selected by the radio button drives the move. This also stops the
             // handler from running again when the other handler sets this spinner's Value.
             if (!this.radioButtonleftdim.Checked) return;
-            //the right
-            float rightdim = (float)CalTool.GetLineLength(this.m_balcony.getWall().getEndpoint(), this.m_balcony.insertPt) - this.m_balcony.Balconywidth / 2;
-            // The same range widening as in OnDoorLoad, so setting Value cannot throw.
-            if ((decimal)rightdim < this.numericUpDownrightdim.Minimum)
-            {
-                this.numericUpDownrightdim.Minimum = (decimal)rightdim;
-            }
-            if ((decimal)rightdim > this.numericUpDownrightdim.Maximum)
-            {
-                this.numericUpDownrightdim.Maximum = (decimal)rightdim;
-            }
-            this.numericUpDownrightdim.Value = (decimal)rightdim;
             //distance of the boundle point
             float distance = (float)CalTool.GetLineLength(this.m_balcony.insertPt, this.m_balcony.getWall().getStartpoint());
             // Scales the vector from the wall start to insertPt so its length becomes the new
@@ -156,6 +144,18 @@ namespace SelbeRio
             this.m_balcony.Move(movpt);
             this.m_balcony.lineToBalcony();
             this.m_balcony.getWall().DoorToPts(); 
+            //the right
+            float rightdim = (float)CalTool.GetLineLength(this.m_balcony.getWall().getEndpoint(), this.m_balcony.insertPt) - this.m_balcony.Balconywidth / 2;
+            // The same range widening as in OnDoorLoad, so setting Value cannot throw.
+            if ((decimal)rightdim < this.numericUpDownrightdim.Minimum)
+            {
+                this.numericUpDownrightdim.Minimum = (decimal)rightdim;
+            }
+            if ((decimal)rightdim > this.numericUpDownrightdim.Maximum)
+            {
+                this.numericUpDownrightdim.Maximum = (decimal)rightdim;
+            }
+            this.numericUpDownrightdim.Value = (decimal)rightdim;
             m_scence.draw();
         }
         #endregion
@@ -164,17 +164,6 @@ namespace SelbeRio
         {
             if (this.m_flag != 1) return;
             if (!this.radioButtonrightdim.Checked) return;
-            //the left
-            float leftdim = (float)CalTool.GetLineLength(this.m_balcony.getWall().getStartpoint(), this.m_balcony.insertPt) - this.m_balcony.Balconywidth / 2;
-            if ((decimal)leftdim < this.numericUpDownleftdim.Minimum)
-            {
-                this.numericUpDownleftdim.Minimum = (decimal)leftdim;
-            }
-            if ((decimal)leftdim > this.numericUpDownleftdim.Maximum)
-            {
-                this.numericUpDownleftdim.Maximum = (decimal)leftdim;
-            }
-            this.numericUpDownleftdim.Value = (decimal)leftdim;
             //distance of the boundle point
             float distance = (float)CalTool.GetLineLength(this.m_balcony.insertPt, this.m_balcony.getWall().getEndpoint());
             // Mirrors the left-hand case, measured from the wall end point instead of the start.
@@ -186,6 +175,17 @@ namespace SelbeRio
             this.m_balcony.Move(movpt);
             this.m_balcony.lineToBalcony();
             this.m_balcony.getWall().DoorToPts();
+            //the left
+            float leftdim = (float)CalTool.GetLineLength(this.m_balcony.getWall().getStartpoint(), this.m_balcony.insertPt) - this.m_balcony.Balconywidth / 2;
+            if ((decimal)leftdim < this.numericUpDownleftdim.Minimum)
+            {
+                this.numericUpDownleftdim.Minimum = (decimal)leftdim;
+            }
+            if ((decimal)leftdim > this.numericUpDownleftdim.Maximum)
+            {
+                this.numericUpDownleftdim.Maximum = (decimal)leftdim;
+            }
+            this.numericUpDownleftdim.Value = (decimal)leftdim;
             m_scence.draw();
         }
         #endregion

@@ -42,6 +42,20 @@ public class PlanFixture : IDisposable
     public void MoveTo(float x, float y) { Scene.getcuroperate().mousemove(MOUSE_TYPE.MOUSE_MOVE, (int)x, (int)y); }
     public void Up(float x, float y, MOUSE_TYPE t = MOUSE_TYPE.LEFT_UP) { Scene.getcuroperate().mouseup(t, (int)x, (int)y); }
 
+    //在视图上单击（屏幕事件经Scene交给当前操作）
+    public void Click(MouseButtons button, float x, float y)
+    {
+        System.Drawing.Point pt = Scene.WorldToScreen(new PointH(x, y));
+        MouseEventArgs e = new MouseEventArgs(button, 1, pt.X, pt.Y, 0);
+        foreach (string m in new[] { "OnMouseDown", "OnMouseUp" })
+            typeof(Control).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Scene.m_drawpanel, new object[] { e });
+    }
+
+    public static T Field<T>(object o, string name)
+    {
+        return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+    }
+
     public void Drag(float x0, float y0, float x1, float y1)
     {
         Down(x0, y0);
