@@ -21,6 +21,7 @@ namespace SelbeRio
                 return;
             }
             m_scene.ResetTempObject();
+            m_scene.New_ClickMessage.ShowElement = false;
             m_scene.isHit(new PointH(x, y), 10.0f, true);
             m_scene.draw();
         }

@@ -24,7 +24,7 @@ namespace ScenseBase
         public List<PointF> HoldPoint = null;
         public PointH Hold_StartPT = new PointH();
         public PointH Hold_EndPT = new PointH();
-        public PointH m_elebarpos = new PointH();
+        public EleBar m_elebar;
         public float m_viewscale = 0.07f;
         public PointF m_viewoffset = new PointF(100, 100);
 
@@ -32,6 +32,7 @@ namespace ScenseBase
         systeminfo m_systeminfo;
         string m_apppath;
         long m_maxid = 0;
+        PointH m_elebarpos = null;
         Graphics m_graphics = null;
         Bitmap m_buffer = null;
         BaseOperate m_curoperate = null;
@@ -45,6 +46,7 @@ namespace ScenseBase
             m_systeminfo = new systeminfo(m_apppath + "\\product\\system.xml");
             m_WallDrawType = m_systeminfo.m_WallDrawType;
             m_house = new House(this);
+            m_elebar = new EleBar(this);
             m_drawpanel.Paint += (s, e) =>
             {
                 if (m_buffer == null) render();
@@ -179,6 +181,7 @@ namespace ScenseBase
             return head;
         }
 
+        //消息在调用之后才填好，属性栏在下一次绘制时显示
         public void New_ShowEleBar(PointH p)
         {
             m_elebarpos = p;
@@ -200,6 +203,9 @@ namespace ScenseBase
         {
             render();
             m_drawpanel.Invalidate();
+            if (!New_ClickMessage.ShowElement) m_elebar.Visible = false;
+            else if (m_elebarpos != null) m_elebar.ShowMessage(m_elebarpos);
+            m_elebarpos = null;
         }
 
         void render()

@@ -21,6 +21,7 @@ public class PlanFixture : IDisposable
     {
         Form = new MainForm(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "product", "plan.xml"));
         Scene = Form.m_scene;
+        Form.Show();
     }
 
     public void Dispose()
