@@ -26,6 +26,7 @@ namespace SelbeRio
             ToolStripMenuItem file = new ToolStripMenuItem("文件");
             file.DropDownItems.Add("打开", null, (s, e) => FileDialog(new OpenFileDialog(), m_scene.Open));
             file.DropDownItems.Add("保存", null, (s, e) => FileDialog(new SaveFileDialog(), m_scene.Save));
+            file.DropDownItems.Add("导入旧文件", null, (s, e) => FileDialog(new OpenFileDialog(), ImportOldFile));
             ToolStripMenuItem balcony = new ToolStripMenuItem("阳台");
             foreach (string kind in new[] { "阳台", "弧形带窗阳台", "弧形无窗阳台" })
             {
@@ -39,6 +40,16 @@ namespace SelbeRio
         {
             dlg.Filter = "平面图 (*.xml)|*.xml";
             if (dlg.ShowDialog(this) == DialogResult.OK) act(dlg.FileName);
+        }
+
+        //读入旧文件的阳台，交给BalconyOpreate放到最近的墙上
+        public void ImportOldFile(string file)
+        {
+            m_scene.VALLELIA_OldObjData.Read(file);
+            m_scene.setcuroperate("BalconyOpreate");
+            m_scene.ActCommand("readoldfile");
+            m_scene.setcuroperate("Operator");
+            m_scene.draw();
         }
 
         //放置阳台：交给BalconyOpreate，以阳台种类名作为sender

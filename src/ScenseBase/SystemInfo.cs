@@ -90,5 +90,25 @@ namespace ScenseBase
     public class OldObjData
     {
         public List<OldBalconyDT> Balconys = new List<OldBalconyDT>();
+
+        //旧文件：每个阳台一个balcony元素（name带后缀_、class、center "x,y"、width、length、height）
+        public void Read(string file)
+        {
+            XmlDocument doc = new XmlDocument();
+            using (Stream s = File.OpenRead(file)) doc.Load(s);
+            Balconys.Clear();
+            foreach (XmlElement e in doc.DocumentElement.SelectNodes("balcony"))
+            {
+                Balconys.Add(new OldBalconyDT
+                {
+                    BalconyName = e.GetAttribute("name"),
+                    ClassName = e.GetAttribute("class"),
+                    CenterPT = PointTool.getPoint("center", e, ','),
+                    Width = float.Parse(e.GetAttribute("width")),
+                    Length = float.Parse(e.GetAttribute("length")),
+                    Height = float.Parse(e.GetAttribute("height"))
+                });
+            }
+        }
     }
 }
