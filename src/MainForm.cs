@@ -27,19 +27,32 @@ namespace SelbeRio
             file.DropDownItems.Add("打开", null, (s, e) => FileDialog(new OpenFileDialog(), m_scene.Open));
             file.DropDownItems.Add("保存", null, (s, e) => FileDialog(new SaveFileDialog(), m_scene.Save));
             file.DropDownItems.Add("导入旧文件", null, (s, e) => FileDialog(new OpenFileDialog(), ImportOldFile));
+            file.DropDownItems.Add("保存图片", null, (s, e) => FileDialog(new SaveFileDialog { DefaultExt = "png" }, m_scene.SaveImage, "PNG (*.png)|*.png"));
+            ToolStripMenuItem edit = new ToolStripMenuItem("编辑");
+            foreach (string[] cmd in new[] { new[] { "复制", "copy" }, new[] { "旋转", "rotate" }, new[] { "镜像", "mirror" }, new[] { "删除", "delete" } })
+            {
+                edit.DropDownItems.Add(cmd[0], null, (s, e) => Edit(cmd[1]));
+            }
             ToolStripMenuItem balcony = new ToolStripMenuItem("阳台");
             foreach (string kind in new[] { "阳台", "弧形带窗阳台", "弧形无窗阳台" })
             {
                 balcony.DropDownItems.Add(kind, null, (s, e) => StartBalcony(kind));
             }
-            menu.Items.AddRange(new ToolStripItem[] { file, balcony });
+            menu.Items.AddRange(new ToolStripItem[] { file, edit, balcony });
             if (planfile != null) m_scene.Open(planfile);
         }
 
-        void FileDialog(FileDialog dlg, Action<string> act)
+        void FileDialog(FileDialog dlg, Action<string> act, string filter = "平面图 (*.xml)|*.xml")
         {
-            dlg.Filter = "平面图 (*.xml)|*.xml";
+            dlg.Filter = filter;
             if (dlg.ShowDialog(this) == DialogResult.OK) act(dlg.FileName);
+        }
+
+        //编辑选中的墙和墙上的阳台：copy、rotate、mirror、delete
+        public void Edit(string cmd)
+        {
+            m_scene.setcuroperate("Operator");
+            m_scene.ActCommand(cmd);
         }
 
         //读入旧文件的阳台，交给BalconyOpreate放到最近的墙上

@@ -251,6 +251,21 @@ namespace ScenseBase
             draw();
         }
 
+        //整个平面图的PNG图片，1像素10毫米，由各对象的DrawHouseImage绘制
+        public void SaveImage(string file)
+        {
+            RectangleF r = m_house.m_objects.Select(o => o.getRect()).DefaultIfEmpty().Aggregate(RectangleF.Union);
+            r.Inflate(500, 500);
+            using (Bitmap bmp = new Bitmap((int)(r.Width / 10) + 1, (int)(r.Height / 10) + 1))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                g.Transform = new Matrix(0.1f, 0, 0, 0.1f, -r.X / 10, -r.Y / 10);
+                foreach (DrawObject obj in m_house.m_objects) obj.DrawHouseImage(g);
+                bmp.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            }
+        }
+
         public void Save(string file)
         {
             XmlDocument doc = new XmlDocument();
