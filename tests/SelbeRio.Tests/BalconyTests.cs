@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -16,19 +15,6 @@ public class BalconyTests : IDisposable
 
     public void Dispose() { p.Dispose(); }
 
-    //以世界坐标(x, y)为中心、0.1倍绘制对象，返回该点附近的图
-    static Bitmap Render(DrawObject o, float x, float y)
-    {
-        Bitmap bmp = new Bitmap(100, 100);
-        using (Graphics g = Graphics.FromImage(bmp))
-        {
-            g.Clear(Color.White);
-            g.Transform = new Matrix(0.1f, 0, 0, 0.1f, 50 - 0.1f * x, 50 - 0.1f * y);
-            o.DrawHouseImage(g);
-        }
-        return bmp;
-    }
-
     [Fact]
     public void PlacedBalconySnapsToTheNearestWallOrIsNotKept()
     {
@@ -39,7 +25,7 @@ public class BalconyTests : IDisposable
         Assert.Equal(2400, b.Balconywidth);
         Assert.Equal(-480, b.Center.Y, 1);
         Assert.True(CalTool.New_CalPoint_ByAngAndLenth(b.Center, 300, (float)(b.BalconyAngle - Math.PI / 2)).Y < b.Center.Y - 299);
-        Assert.Equal(Color.FromArgb(255, 255, 255).ToArgb(), Render(b, 3000, 0).GetPixel(50, 50).ToArgb());
+        Assert.Equal(Color.FromArgb(255, 255, 255).ToArgb(), PlanFixture.Render(b, 3000, 0).GetPixel(50, 50).ToArgb());
 
         Assert.Equal(480, p.Place("阳台", 2000, 500).Center.Y, 1);
         Assert.Equal(1080, p.Place("阳台", 300, -300).insertPt.X, 1);
@@ -47,7 +33,7 @@ public class BalconyTests : IDisposable
 
         BALCONY f = p.Place("阳台", 5000, 3000);
         Assert.Same(p.Wall(5), f.getWall());
-        Assert.Equal(Color.FromArgb(191, 239, 255).ToArgb(), Render(f, 4500, 3000).GetPixel(50, 50).ToArgb());
+        Assert.Equal(Color.FromArgb(191, 239, 255).ToArgb(), PlanFixture.Render(f, 4500, 3000).GetPixel(50, 50).ToArgb());
 
         Assert.Null(p.Place("阳台", 3000, -3000));
         Assert.Equal(5, p.Balconys().Length);
@@ -62,7 +48,7 @@ public class BalconyTests : IDisposable
         Assert.Equal(4500, b.insertPt.X, 1);
         Assert.Equal(0, b.insertPt.Y, 1);
         //弧顶在墙外约1080到1320之间
-        Bitmap bmp = Render(b, 4500, -1200);
+        Bitmap bmp = PlanFixture.Render(b, 4500, -1200);
         Assert.Contains(Enumerable.Range(38, 25), y => bmp.GetPixel(50, y).ToArgb() != Color.White.ToArgb());
     }
 

@@ -81,13 +81,7 @@ public class EditTests : IDisposable
         //带窗弧形阳台的弧顶在墙外约1080到1320
         PointH wall = c.insertPt, away = new PointH(c.Center.X - wall.X, c.Center.Y - wall.Y);
         float k = 1200 / (float)Math.Sqrt(away.X * away.X + away.Y * away.Y);
-        Bitmap bmp = new Bitmap(100, 100);
-        using (Graphics g = Graphics.FromImage(bmp))
-        {
-            g.Clear(Color.White);
-            g.Transform = new System.Drawing.Drawing2D.Matrix(0.1f, 0, 0, 0.1f, 50 - 0.1f * (wall.X + away.X * k), 50 - 0.1f * (wall.Y + away.Y * k));
-            c.DrawHouseImage(g);
-        }
+        Bitmap bmp = PlanFixture.Render(c, wall.X + away.X * k, wall.Y + away.Y * k);
         Assert.Contains(Enumerable.Range(38, 25), i => bmp.GetPixel(away.X == 0 ? 50 : i, away.X == 0 ? i : 50).ToArgb() != Color.White.ToArgb());
     }
 

@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -46,7 +48,7 @@ public class PlanFixture : IDisposable
     //在视图上单击（屏幕事件经Scene交给当前操作）
     public void Click(MouseButtons button, float x, float y)
     {
-        System.Drawing.Point pt = Scene.WorldToScreen(new PointH(x, y));
+        Point pt = Scene.WorldToScreen(new PointH(x, y));
         MouseEventArgs e = new MouseEventArgs(button, 1, pt.X, pt.Y, 0);
         foreach (string m in new[] { "OnMouseDown", "OnMouseUp" })
             typeof(Control).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Scene.m_drawpanel, new object[] { e });
@@ -105,8 +107,16 @@ public class PlanFixture : IDisposable
         f.DialogResult = r;
     }
 
-    public static double Dist(PointH a, PointH b)
+    //以世界坐标(x, y)为中心、0.1倍绘制对象，返回该点附近的图
+    public static Bitmap Render(DrawObject o, float x, float y)
     {
-        return CalTool.GetLineLength(a, b);
+        Bitmap bmp = new Bitmap(100, 100);
+        using (Graphics g = Graphics.FromImage(bmp))
+        {
+            g.Clear(Color.White);
+            g.Transform = new Matrix(0.1f, 0, 0, 0.1f, 50 - 0.1f * x, 50 - 0.1f * y);
+            o.DrawHouseImage(g);
+        }
+        return bmp;
     }
 }
