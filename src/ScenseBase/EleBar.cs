@@ -9,9 +9,9 @@ namespace ScenseBase
     {
         public Label m_name = new Label { AutoSize = true };
         public Label m_number = new Label { AutoSize = true };
-        public TextBox m_kuan = new TextBox();
-        public TextBox m_sheng = new TextBox();
-        public TextBox m_gao = new TextBox();
+        public TextBox m_kuan = new TextBox { Width = 50 };
+        public TextBox m_sheng = new TextBox { Width = 50 };
+        public TextBox m_gao = new TextBox { Width = 50 };
         public Label m_left = new Label { AutoSize = true };
         public Label m_right = new Label { AutoSize = true };
         public CheckBox m_lock = new CheckBox { Text = "锁定", AutoSize = true };
@@ -23,9 +23,9 @@ namespace ScenseBase
         public EleBar(Scene sc)
         {
             m_scene = sc;
-            FlowDirection = FlowDirection.TopDown;
             WrapContents = false;
             AutoSize = true;
+            AutoSizeMode = AutoSizeMode.GrowAndShrink;
             BorderStyle = BorderStyle.FixedSingle;
             BackColor = SystemColors.Control;
             Visible = false;
@@ -58,7 +58,7 @@ namespace ScenseBase
             return m_scene.GetOperateByClass(m_scene.New_ClickMessage.optype);
         }
 
-        //在p附近显示消息中的值
+        //在p上方显示消息中的值
         public void ShowMessage(PointH p)
         {
             ClickMessage msg = m_scene.New_ClickMessage;
@@ -74,7 +74,7 @@ namespace ScenseBase
             m_filling = false;
             Visible = true;
             Point pt = m_scene.WorldToScreen(p);
-            Location = new Point(Math.Max(0, pt.X - Width - 8), Math.Max(0, pt.Y));
+            Location = new Point(Math.Max(0, Math.Min(pt.X, Parent.ClientSize.Width - Width)), Math.Max(0, pt.Y - Height - 4));
             BringToFront();
         }
     }

@@ -201,11 +201,11 @@ namespace ScenseBase
 
         public void draw()
         {
-            render();
-            m_drawpanel.Invalidate();
             if (!New_ClickMessage.ShowElement) m_elebar.Visible = false;
             else if (m_elebarpos != null) m_elebar.ShowMessage(m_elebarpos);
             m_elebarpos = null;
+            render();
+            m_drawpanel.Invalidate();
         }
 
         void render()
