@@ -45,7 +45,7 @@ namespace ScenseBase
             m_apppath = apppath.TrimEnd('\\', '/');
             m_systeminfo = new systeminfo(m_apppath + "\\product\\system.xml");
             m_WallDrawType = m_systeminfo.m_WallDrawType;
-            m_house = new House(this);
+            m_house = new House();
             m_elebar = new EleBar(this);
             m_drawpanel.Paint += (s, e) =>
             {
@@ -60,7 +60,7 @@ namespace ScenseBase
 
         void OnMouse(MouseEventArgs e, MOUSE_TYPE left, MOUSE_TYPE right)
         {
-            if (m_curoperate == null || (e.Button == MouseButtons.Middle)) return;
+            if (m_curoperate == null || e.Button == MouseButtons.Middle) return;
             PointH p = ScreenToWorld(e.Location);
             MOUSE_TYPE t = e.Button == MouseButtons.Right ? right : left;
             if (t == MOUSE_TYPE.LEFT_DOWN || t == MOUSE_TYPE.RIGHT_DOWN) m_curoperate.mousedown(t, (int)p.X, (int)p.Y);
@@ -240,7 +240,7 @@ namespace ScenseBase
             XmlDocument doc = new XmlDocument();
             doc.Load(file);
             ResetTempObject();
-            m_house = new House(this);
+            m_house = new House();
             foreach (XmlElement e in doc.DocumentElement.SelectNodes("object"))
             {
                 BaseOperate op = GetOperateByClass(e.GetAttribute("classname"));
@@ -280,12 +280,6 @@ namespace ScenseBase
     public class House
     {
         public List<DrawObject> m_objects = new List<DrawObject>();
-        Scene m_scene;
-
-        public House(Scene sc)
-        {
-            m_scene = sc;
-        }
 
         public void delObject(DrawObject obj)
         {

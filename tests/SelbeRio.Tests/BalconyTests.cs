@@ -102,7 +102,7 @@ public class BalconyTests : IDisposable
     }
 
     [Fact]
-    public void SavedPlanOpensWithTheSameBalconiesKeepsUnknownAttributesAndSkipsOutsideTemplates()
+    public void SavedPlanOpensWithTheSameBalconiesKeepsUnknownAttributesAndSkipsBrokenOnes()
     {
         p.Place("阳台", 3000, -500);
         p.Place("弧形带窗阳台", 3000, 6500);
@@ -117,6 +117,10 @@ public class BalconyTests : IDisposable
         outside.SetAttribute("id", "99");
         ((XmlElement)outside.SelectSingleNode("balcony")).SetAttribute("pid3D", "..\\阳台");
         doc.DocumentElement.AppendChild(outside);
+        XmlElement partial = (XmlElement)first.ParentNode.CloneNode(true);
+        partial.SetAttribute("id", "98");
+        ((XmlElement)partial.SelectSingleNode("balcony")).RemoveAttribute("kkheight");
+        doc.DocumentElement.AppendChild(partial);
         doc.Save(file);
         var before = p.Balconys().Select(b => new { W = b.getWall().getObjectID(), b.objCNname, b.Balconywidth, b.BalconyThickness, b.insertPt.X, b.insertPt.Y }).ToList();
 
