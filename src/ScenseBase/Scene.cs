@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
@@ -25,8 +24,8 @@ namespace ScenseBase
         public PointH Hold_StartPT = new PointH();
         public PointH Hold_EndPT = new PointH();
         public EleBar m_elebar;
-        public float m_viewscale = 0.07f;
-        public PointF m_viewoffset = new PointF(100, 100);
+        float m_viewscale = 0.07f;
+        PointF m_viewoffset = new PointF(100, 100);
 
         House m_house;
         systeminfo m_systeminfo;
