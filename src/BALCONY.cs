@@ -202,6 +202,7 @@ namespace SelbeRio
             b.m_width = m_width;
             b.m_thickness = m_thickness;
             b.m_height = m_height;
+            b.m_kkheight = m_kkheight;
             // This shares the array first and is replaced by a copy right after. Without the copy,
             // editing one balcony's outline would move the other.
             b.pts = pts;
@@ -476,6 +477,7 @@ namespace SelbeRio
                 hitinfo.m_hitstate = HIT_STATE.HIT_INNERPOLY;
                 hitinfo.m_hitobject = this;
             }
+            gp.Dispose();
             return hitinfo;
         }
 
@@ -490,6 +492,7 @@ namespace SelbeRio
             {
                 isselect = true;
             }
+            gp.Dispose();
 
             return isselect;
         }
@@ -653,7 +656,7 @@ namespace SelbeRio
                             HQstartangle2 + deltatest, -(deltaangle * 2 + deltatest * 2));
                     f1.AddLine(HQstart2, HQstart1);
                     g.FillPath(sb2, f1);
-                    Pen pala = new Pen(new SolidBrush(Color.Blue), linewidth * 50);
+                    Pen pala = new Pen(wallcolor, linewidth * 50);
                     g.DrawLine(pala, HQstart2, HQstart1);
                     g.DrawLine(pala, HQstart21, HQstart11);
                     g.DrawArc(p3, HQwallcenter.X - middleR,
@@ -825,9 +828,9 @@ namespace SelbeRio
             m_insertpoint = cal.Angle(center, angle, m_insertpoint);
             m_center = cal.Angle(center, angle, m_center);
 
-            // BalconyFourPts returns pts itself, so this loop and the next each rotate the same
-            // points; the outline is turned twice the angle.
-            if (BalconyFourPts != null)
+            // BalconyFourPts returns pts itself, which the loop over pts below turns, so this loop
+            // runs only for a separate array; otherwise the outline would be turned twice.
+            if (BalconyFourPts != null && BalconyFourPts != pts)
             {
                 for (int i = 0; i < BalconyFourPts.Count(); i++)
                 {

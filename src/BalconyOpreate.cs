@@ -165,6 +165,8 @@ namespace SelbeRio
         {
             string ballconyname = (string)sender;
             m_cur = NewBalcony(ballconyname);
+            // A width saved for an earlier balcony does not carry over to the new one.
+            m_tempwidth = 0;
             m_state = BALCONY_CREATE_STATE.BALCONY_CREATE_DRAW;
         }
 

@@ -105,6 +105,16 @@ namespace SelbeRio
         #region 当点击确认按钮后，修改阳台参数
         private void btnOK_Click(object sender, EventArgs e)
         {
+            // Every size box is checked before anything changes, so a wrong entry leaves the
+            // balcony as it was and the dialog does not return OK. maxKK writes its own width.
+            float value;
+            if (!float.TryParse(this.textBoxthickness.Text, out value) || !float.TryParse(this.textBoxheight.Text, out value)
+                || !float.TryParse(this.textBoxKKheight.Text, out value) || (!this.checkBoxmaxKK.Checked && !float.TryParse(this.textboxwidth.Text, out value)))
+            {
+                MessageBox.Show("请输入正确的大小");
+                this.DialogResult = DialogResult.None;
+                return;
+            }
             if (this.checkBoxmaxKK.Checked)
             {
                 // This has to run before the width is parsed below, because maxKK writes the new
@@ -112,8 +122,6 @@ namespace SelbeRio
                 maxKK();
                 this.m_balcony.init();
             }
-            // float.Parse throws FormatException on empty or non-numeric text. Any fields assigned
-            // before the failing one keep their new values.
             this.m_balcony.Balconywidth = float.Parse(this.textboxwidth.Text);
             this.m_balcony.BalconyThickness = float.Parse(this.textBoxthickness.Text);
             this.m_balcony.BalconyHeight = float.Parse(this.textBoxheight.Text);

@@ -50,6 +50,9 @@ public class BalconyTests : IDisposable
         //弧顶在墙外约1080到1320之间
         Bitmap bmp = PlanFixture.Render(b, 4500, -1200);
         Assert.Contains(Enumerable.Range(38, 25), y => bmp.GetPixel(50, y).ToArgb() != Color.White.ToArgb());
+        //墙端的接缝用墙色盖住
+        Bitmap end = PlanFixture.Render(b, 3300, -120);
+        Assert.DoesNotContain(Enumerable.Range(0, 10000), i => end.GetPixel(i % 100, i / 100).ToArgb() == Color.Blue.ToArgb());
     }
 
     [Fact]

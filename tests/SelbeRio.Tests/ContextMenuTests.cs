@@ -32,6 +32,7 @@ public class ContextMenuTests : IDisposable
         string shown = null;
         decimal right = 0;
         float liveX = 0;
+        bool told = false, kept = false;
         Menu(3000, -600, "属性", f =>
         {
             shown = string.Join(",", new[] { "textboxwidth", "textBoxthickness", "textBoxheight", "textBoxKKheight" }.Select(n => Ctrl<TextBox>(f, n).Text))
@@ -39,7 +40,12 @@ public class ContextMenuTests : IDisposable
             Ctrl<NumericUpDown>(f, "numericUpDownleftdim").Value = 500;
             right = Ctrl<NumericUpDown>(f, "numericUpDownrightdim").Value;
             liveX = b.insertPt.X;
+            //空的厚度：提示，不返回OK，阳台不变
             Ctrl<TextBox>(f, "textboxwidth").Text = "3000";
+            Ctrl<TextBox>(f, "textBoxthickness").Text = "";
+            PlanFixture.OnModal(m => { told = true; PlanFixture.Close(m, DialogResult.OK); });
+            Ctrl<Button>(f, "btnOK").PerformClick();
+            kept = f.DialogResult == DialogResult.None && b.Balconywidth == 2400;
             Ctrl<TextBox>(f, "textBoxthickness").Text = "1500";
             Ctrl<TextBox>(f, "textBoxheight").Text = "1000";
             Ctrl<TextBox>(f, "textBoxKKheight").Text = "900";
@@ -48,6 +54,7 @@ public class ContextMenuTests : IDisposable
         Assert.Equal("2400,1200,1500,1500,1920,4920", shown);
         Assert.Equal(6340, right);
         Assert.Equal(1580, liveX, 1);
+        Assert.True(told && kept);
         Assert.Equal(new[] { 3000f, 1500f, 1000f, 900f }, new[] { b.Balconywidth, b.BalconyThickness, b.BalconyHeight, b.BalconyKKheight });
         Assert.Equal(80, b.startPt.X, 1);
         Assert.Equal(-630, b.Center.Y, 1);

@@ -43,6 +43,7 @@ public class EditTests : IDisposable
     {
         BALCONY a = p.Place("阳台", 2000, -500);
         p.Place("弧形无窗阳台", 2000, -500);
+        a.BalconyKKheight = 900;
         p.Drag(-500, -1500, 9500, 500);
         p.Form.Edit("copy");
         Wall copy = p.Scene.getselectobjects().OfType<Wall>().Single();
@@ -60,6 +61,7 @@ public class EditTests : IDisposable
         p.Scene.Open(file);
         File.Delete(file);
         Assert.Equal(2, p.Wall(id).getBalconys().Count);
+        Assert.Contains(p.Wall(id).getBalconys(), b => b.BalconyKKheight == 900);
         Assert.All(p.Wall(id).getBalconys(), b => Assert.Equal(2000, b.insertPt.Y, 1));
         Assert.Equal(2, p.Wall(1).getBalconys().Count);
     }

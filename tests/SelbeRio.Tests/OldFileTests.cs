@@ -14,7 +14,7 @@ public class OldFileTests
             string file = Path.GetTempFileName();
             File.WriteAllText(file, "<balconys>"
                 + "<balcony name=\"阳台_\" class=\"YT-01\" center=\"3000,500\" width=\"2000\" length=\"1000\" height=\"1400\" />"
-                + "<balcony name=\"阳台_\" class=\"YT-02\" center=\"7400,3400\" width=\"2400\" length=\"1200\" height=\"1500\" />"
+                + "<balcony name=\"阳台_\" class=\"YT-02\" center=\"7400,3400\" width=\"3000\" length=\"1200\" height=\"1500\" />"
                 + "<balcony name=\"阳台_\" class=\"YT-03\" center=\"3000,-3000\" width=\"2400\" length=\"1200\" height=\"1500\" />"
                 + "<balcony name=\"飘窗_\" class=\"PC-01\" center=\"300,3000\" width=\"1800\" length=\"600\" height=\"1500\" />"
                 + "</balconys>");
@@ -32,6 +32,8 @@ public class OldFileTests
             Assert.Equal(1200, b[1].Balconywidth, 1);
             Assert.Contains(b[1], p.Wall(6).getBalconys());
             Assert.True(told);
+            //之后新放的阳台仍取配置宽度
+            Assert.Equal(2400, p.Place("阳台", 3000, -500).Balconywidth, 1);
         }
     }
 }
