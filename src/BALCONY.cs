@@ -216,9 +216,6 @@ namespace SelbeRio
                 }
             }
 
-            b.m_wallid = m_wallid;
-
-            b.BalconyThickness = this.BalconyThickness;
             b.objCNname = this.objCNname;
 
             // The outline is recomputed against the cloned wall rather than trusted from the
@@ -324,10 +321,10 @@ namespace SelbeRio
                 // which also ends in false.
                 XmlNodeList ptselement = twodimentelement.SelectNodes("balconypt");
 
-                pts[0] = (PointF)PointTool.getPoint("pos", (XmlElement)ptselement[0], ',');
-                pts[1] = (PointF)PointTool.getPoint("pos", (XmlElement)ptselement[1], ',');
-                pts[2] = (PointF)PointTool.getPoint("pos", (XmlElement)ptselement[2], ',');
-                pts[3] = (PointF)PointTool.getPoint("pos", (XmlElement)ptselement[3], ',');
+                pts[0] = PointTool.getPoint("pos", (XmlElement)ptselement[0], ',');
+                pts[1] = PointTool.getPoint("pos", (XmlElement)ptselement[1], ',');
+                pts[2] = PointTool.getPoint("pos", (XmlElement)ptselement[2], ',');
+                pts[3] = PointTool.getPoint("pos", (XmlElement)ptselement[3], ',');
 
 
                 string dwgdir = m_scene.getAppPath() + "\\product\\dwg\\";
@@ -343,7 +340,6 @@ namespace SelbeRio
                 // The template drawing is scaled from its own body size to the saved width and
                 // thickness, then rotated, then moved. Moving last keeps the rotation about the
                 // template origin.
-                float temp = m_width / Balcony.BodyRect.Width;
                 this.scale(m_width / Balcony.BodyRect.Width, m_thickness / Balcony.BodyRect.Height);
 
 
@@ -353,7 +349,7 @@ namespace SelbeRio
 
                 return true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return false;
             }
@@ -499,10 +495,7 @@ namespace SelbeRio
 
         public override float getNearverticalPoint(PointH inpoint, ref PointH nearPoint)
         {
-            float ret = 0;
-
-
-            return ret;
+            return 0;
         }
 
         public override void onProperty()
@@ -1127,7 +1120,7 @@ namespace SelbeRio
         /// </summary>
         public void VALLELIA_Setscale(float W, float H, PointH center)
         {
-            PointH value = m_balcony.YYF_SetetBodyRect(W, H, center);
+            m_balcony.YYF_SetetBodyRect(W, H, center);
             Balconywidth = W;
             BalconyThickness = H;
             Center = center;

@@ -455,7 +455,7 @@ namespace SelbeRio
                 // The new centre is the midpoint between the fixed corner and the projected
                 // cursor, so the far end stays put.
                 PointH Lenth_MiddlePoint = new PointH((PT0.X + PT.X) / 2, (PT0.Y + PT.Y) / 2);
-                m_cur.VALLELIA_Setscale((float)BalconyWidth, (float)BalconyThickness, Lenth_MiddlePoint);
+                m_cur.VALLELIA_Setscale((float)BalconyWidth, BalconyThickness, Lenth_MiddlePoint);
                 Wall BalconyWall = m_cur.getWall();
                 // insertPt is kept on the wall's centre line, under the new centre.
                 m_cur.insertPt = CalTool.GetClosePt(BalconyWall.getStartpoint(), BalconyWall.getEndpoint(), Lenth_MiddlePoint);
@@ -806,7 +806,7 @@ namespace SelbeRio
                 m_scene.AddTempObject(m_leftdim);
                 m_scene.AddTempObject(m_rightdim);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Any failure marks the balcony as an exception object instead of stopping the
                 // operation.
@@ -999,7 +999,6 @@ namespace SelbeRio
             {
                 //  去掉后缀
                 string doorname = balcony.BalconyName.TrimEnd('_');
-                if (doorname == "阳台") doorname = "阳台";
                 //  按宽高厚新建
                 BALCONY balconyobj = New_CreateWindow(doorname, balcony.Width, balcony.Length, balcony.Height);
                 if (balconyobj != null)
@@ -1034,9 +1033,7 @@ namespace SelbeRio
                 return null;
             }
             //定义骨架节点路径
-            bool ret = balcony.Balcony.LoadXML(doorfullname);
-            //读取配置文件系统中配置信息的指定型号，并赋给参数类
-            BuildStruoct buildstructor = m_scene.getsysteminfo().getStructSize(balconyname);
+            balcony.Balcony.LoadXML(doorfullname);
             // Sizes come from the old record, not from the system configuration.
             balcony.Balconywidth = width;
             balcony.BalconyThickness = length;
