@@ -104,7 +104,7 @@ namespace SelbeRio
                 // Half of the amount by which the balcony is thicker than its wall. For example,
                 // thickness 1200 on a 240 wall gives 480, which is how far the body centre sits
                 // out from the insertion point.
-                float subsection = (m_cur.BalconyThickness - m_cur.getWall().getwallweight()) / 2;
+                float subsection = (m_cur.BalconyThickness - m_cur.getWall().getwallwidth()) / 2;
                 // A zero edge length would divide by zero below, so the shift is skipped and the
                 // balcony stays where scale left it.
                 if (CurDoorLeng!=0)
@@ -532,7 +532,7 @@ namespace SelbeRio
                             m_cur.scale(scaless, 1);
                             float CurDoorLeng = (float)CalTool.GetLineLength(new PointH(m_cur.BalconyFourPts[0].X, m_cur.BalconyFourPts[0].Y),
                                new PointH(m_cur.BalconyFourPts[3].X, m_cur.BalconyFourPts[3].Y));
-                            float subsection = (m_cur.BalconyThickness - m_cur.getWall().getwallweight()) / 2;
+                            float subsection = (m_cur.BalconyThickness - m_cur.getWall().getwallwidth()) / 2;
                             // Same thickness shift as in the property edit. The zero guard avoids
                             // division by zero.
                             if (CurDoorLeng != 0)
@@ -818,11 +818,11 @@ namespace SelbeRio
             // The command match ignores case.
             if (strcommand.ToLower().Contains("readoldfile"))
             {
-                List<OldBalconyDT> oldwindwords = m_scene.VALLELIA_OldObjData.Balconys;
+                List<OldBalconyDT> oldbalconys = m_scene.VALLELIA_OldObjData.Balconys;
 
-                if (oldwindwords.Count > 0)
+                if (oldbalconys.Count > 0)
                 {
-                    New_ReadOldFile(oldwindwords);
+                    New_ReadOldFile(oldbalconys);
                 }
             }
         }
@@ -968,7 +968,7 @@ namespace SelbeRio
                 // after scaling.
                 float CurDoorLeng = (float)CalTool.GetLineLength(m_cur.Center,
                     m_cur.insertPt);
-                float subsection = (m_cur.BalconyThickness - m_cur.getWall().getwallweight()) / 2;
+                float subsection = (m_cur.BalconyThickness - m_cur.getWall().getwallwidth()) / 2;
                 if (CurDoorLeng != 0)
                 {
                     PointH EndP = new PointH(m_cur.insertPt.X + (m_cur.Center.X - m_cur.insertPt.X) * subsection / CurDoorLeng,
@@ -1000,7 +1000,7 @@ namespace SelbeRio
                 //  去掉后缀
                 string doorname = balcony.BalconyName.TrimEnd('_');
                 //  按宽高厚新建
-                BALCONY balconyobj = New_CreateWindow(doorname, balcony.Width, balcony.Length, balcony.Height);
+                BALCONY balconyobj = New_CreateBalcony(doorname, balcony.Width, balcony.Length, balcony.Height);
                 if (balconyobj != null)
                 {
                     //  移动至计算后的位置
@@ -1018,7 +1018,7 @@ namespace SelbeRio
             }
         }
 
-        public BALCONY New_CreateWindow(string balconyname, float width, float length, float height)
+        public BALCONY New_CreateBalcony(string balconyname, float width, float length, float height)
         {
             BALCONY balcony = new BALCONY(m_scene, "阳台");
             string name = "阳台" + balcony.getObjectID();

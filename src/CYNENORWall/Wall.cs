@@ -46,7 +46,7 @@ namespace CYNENORWall
 
         public PointH getStartpoint() { return m_start; }
         public PointH getEndpoint() { return m_end; }
-        public float getwallweight() { return wallwidth; }
+        public float getwallwidth() { return wallwidth; }
         public List<BALCONY> getBalconys() { return m_balconys; }
 
         PointH Face(PointH p, float side)
